@@ -1,0 +1,9 @@
+namespace Pawn.Enemies
+{
+    /// <summary>Enemies pass their tags as ints.</summary>
+    public enum EnemyTag
+    {
+        Ground,
+        Flying
+    }
+}

@@ -1,0 +1,8 @@
+namespace Pawn.Stats
+{
+    public enum ModifierType
+    {
+        Flat,
+        Percentile
+    }
+}

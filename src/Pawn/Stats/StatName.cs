@@ -1,0 +1,9 @@
+namespace Pawn.Stats
+{
+    public enum StatName
+    {
+        PickupRadius,
+        PickupSize,
+        CurrencyMultiplier
+    }
+}

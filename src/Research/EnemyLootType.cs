@@ -1,0 +1,8 @@
+namespace Research
+{
+    public enum EnemyLootType
+    {
+        Scrap,
+        Core
+    }
+}

@@ -1,0 +1,7 @@
+namespace Research
+{
+    public enum ObjectiveType
+    {
+        EnemyLoot
+    }
+}

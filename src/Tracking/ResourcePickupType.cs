@@ -1,0 +1,9 @@
+namespace Tracking
+{
+    public enum ResourcePickupType
+    {
+        Currency,
+        HealthRepair,
+        EnemyLoot
+    }
+}

@@ -1,0 +1,10 @@
+namespace Pickups
+{
+    public enum XpPickupType
+    {
+        Small,
+        Medium,
+        Large,
+        Boss
+    }
+}
