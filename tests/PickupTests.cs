@@ -91,11 +91,12 @@ public class DeliveryTests : SceneTest
     [Fact]
     public void DummyOnlyLogs()
     {
+        var output = Console.Out;
         var console = new StringWriter();
         Console.SetOut(console);
         GameplayMessageBus.InvokeSpawnEnemyLootPickup(near, new[] { (int)EnemyTag.Ground });
         PlaySeconds(2);
-        Console.SetOut(new StreamWriter(Console.OpenStandardOutput()) { AutoFlush = true });
+        Console.SetOut(output);
         Assert.Equal(new[] { "PlayAudioEvent Core" }, log);
         Assert.Contains("dummy pickup payload delivered", console.ToString());
     }
