@@ -18,7 +18,7 @@ namespace Pickups
         public override void DeliverPayload(Player player)
         {
             base.DeliverPayload(player);
-            TrackingMessageBus.InvokeEnemyLootCollected((int)this.enemyLootType);
+            TrackingMessageBus.InvokeEnemyLootCollected((int) enemyLootType);
             TrackingMessageBus.InvokePickupCollected(ResourcePickupType.EnemyLoot);
             Pawn.VfxMessageBus.InvokeSpawnPickupEnemyLoot((int) enemyLootType);
         }

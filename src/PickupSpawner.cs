@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using Core.Messaging;
 using Pawn.Player;
@@ -63,7 +64,7 @@ namespace Pickups
         private PrefabObjectPool<HealthPickup> healthPickupPool;
         private PrefabObjectPool<CurrencyPickup> currencyPickupPool;
         private PrefabObjectPool<CriticalTaskLootboxPickup> criticalTaskLootboxPickupPool;
-        private System.Collections.Generic.Dictionary<EnemyLootType, PrefabObjectPool<Pickup>> enemyLootPickupPools;
+        private Dictionary<EnemyLootType, PrefabObjectPool<Pickup>> enemyLootPickupPools;
 
 
         private Player Player => Player.player;
@@ -79,7 +80,7 @@ namespace Pickups
             healthPickupPool = new PrefabObjectPool<HealthPickup>(healthPickup, healthTransform);
             currencyPickupPool = new PrefabObjectPool<CurrencyPickup>(currencyPickup, currencyTransform);
             criticalTaskLootboxPickupPool = new PrefabObjectPool<CriticalTaskLootboxPickup>(criticalTaskLootboxPickup, criticalTaskLootboxTransform);
-            enemyLootPickupPools = new System.Collections.Generic.Dictionary<EnemyLootType, PrefabObjectPool<Pickup>>();
+            enemyLootPickupPools = new Dictionary<EnemyLootType, PrefabObjectPool<Pickup>>();
             // Every EnemyLootType value needs a table entry with a prefab in the holder, or
             // building the pools fails.
             foreach (EnemyLootType enemyLootType in Enum.GetValues(typeof(EnemyLootType)))
@@ -165,7 +166,7 @@ namespace Pickups
         /// <summary>
         /// Spawns one pickup per successful roll, all around the same position.
         /// </summary>
-        private void SpawnEnemyLootPickup(Vector3 position, System.Collections.Generic.IEnumerable<int> enemyTags)
+        private void SpawnEnemyLootPickup(Vector3 position, IEnumerable<int> enemyTags)
         {
             foreach (var lootItem in enemyLootHolder.GetDropsForEnemy(enemyTags))
             {
