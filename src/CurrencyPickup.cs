@@ -1,4 +1,3 @@
-using Audio;
 using GameState;
 using Pawn.Player;
 using Pawn.Stats;

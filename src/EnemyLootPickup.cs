@@ -1,4 +1,3 @@
-using Audio;
 using Pawn.Player;
 using Research;
 using Tracking;

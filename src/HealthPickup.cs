@@ -1,4 +1,3 @@
-using Audio;
 using Pawn.Player;
 using Pawn.Stats;
 using Tracking;
