@@ -19,10 +19,16 @@ namespace Pickups
 
         private Player Player => Player.player;
         private Vector3 PlayerPosition => Player.playerTransform.position;
+        private bool isPulled;
 
 
+        /// <summary>
+        /// Starts the pull unless one is already running on this pickup.
+        /// </summary>
         public void PickupAnimation()
         {
+            if (isPulled) return;
+            isPulled = true;
             StartCoroutine(PickupAnimationRoutine());
         }
         /// <summary>
@@ -59,22 +65,27 @@ namespace Pickups
                 var scaleVector = new Vector3(scaleValue, scaleValue, scaleValue);
 
                 // A zero distance makes start infinite and the curve NaN; the routine stops
-                // without moving, hiding or delivering.
+                // without moving, hiding or delivering, and a later frame may pull again.
                 if (float.IsNaN(positionVector.x) ||
                     float.IsNaN(positionVector.y) ||
                     float.IsNaN(positionVector.z) ||
                     float.IsNaN(scaleValue)
-                ) yield break;
+                )
+                {
+                    isPulled = false;
+                    yield break;
+                }
                 
                 transform.position = positionVector;
                 transform.localScale = scaleVector;
                 yield return null;
             }
 
-            // Deactivating before delivery hands the object back for reuse; scale is reset so it
-            // spawns at full size.
+            // Deactivating before delivery hands the object back for reuse; scale and pull are
+            // reset so it spawns at full size and can be pulled again.
             gameObject.SetActive(false);
             transform.localScale = Vector3.one;
+            isPulled = false;
             DeliverPayload(Player);
         }
     }

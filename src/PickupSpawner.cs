@@ -115,8 +115,8 @@ namespace Pickups
                 Vector3.Distance(playerPosition, pickup.transform.position) <
                 pickUpRange))
             {
-                // Runs every frame while the pickup stays in range and active, so each frame can
-                // start another animation coroutine on it.
+                // Runs every frame while the pickup stays in range and active; a pickup already
+                // being pulled ignores it.
                 pickup.PickupAnimation();
             }
         }

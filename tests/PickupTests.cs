@@ -38,6 +38,9 @@ public class DeliveryTests : SceneTest
     {
         GameplayMessageBus.InvokeSpawnXpPickup(near, XpPickupType.Medium);
         var pickup = PickupCollector.collection.Single();
+        PlaySeconds(.05f);
+        // One pull moves the pickup at 3 units times its scale; a second pull on it would not.
+        Assert.Equal(pickup.transform.position.x, 3 * pickup.transform.localScale.x, 4);
         PlaySeconds(2);
         Assert.Equal(new[] { "PlayAudioEvent XP Medium", "GiveXpToPlayer Medium", "SpawnPickupXP" }, log);
         GameplayMessageBus.InvokeSpawnXpPickup(near, XpPickupType.Medium);
