@@ -39,7 +39,7 @@ public class DeliveryTests : SceneTest
         GameplayMessageBus.InvokeSpawnXpPickup(near, XpPickupType.Medium);
         var pickup = PickupCollector.collection.Single();
         PlaySeconds(.05f);
-        // One pull moves the pickup at 3 units times its scale; a second pull on it would not.
+        // A single pull from x = 3 keeps x at 3 times the scale (both follow 1 - f); a second pull would not.
         Assert.Equal(pickup.transform.position.x, 3 * pickup.transform.localScale.x, 4);
         PlaySeconds(2);
         Assert.Equal(new[] { "PlayAudioEvent XP Medium", "GiveXpToPlayer Medium", "SpawnPickupXP" }, log);
